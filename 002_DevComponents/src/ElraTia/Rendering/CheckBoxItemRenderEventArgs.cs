@@ -1,0 +1,11 @@
+using System;
+
+namespace ElraTia
+{
+	/// <summary>
+	/// Arguments of CheckBoxItemPainter.Paint.
+	/// </summary>
+	public class CheckBoxItemRenderEventArgs : EventArgs
+	{
+	}
+}
