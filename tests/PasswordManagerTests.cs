@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PersonalPasswordManager;
+using Xunit;
+
+public class PasswordManagerTests
+{
+	// Keep the data file out of the test host's folder.
+	public PasswordManagerTests()
+	{
+		Cfg(Helper);
+	}
+
+	private static PersonalDataHelper Cfg(PersonalDataHelper helper)
+	{
+		typeof(PersonalDataHelper).GetField("m_strCfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, Path.Combine(Path.GetTempPath(), "PasswordManagerTests.xml"));
+		return helper;
+	}
+
+	private static PersonalDataHelper Helper
+	{
+		get { return PersonalDataHelper.ZzPersonalDataHelper; }
+	}
+
+	private static T F<T>(object o, string name)
+	{
+		return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+	}
+
+	private static PersonData Person(string name, string pwd)
+	{
+		PersonData pd = new PersonData();
+		pd.m_strName = name;
+		pd.m_strPWD = pwd;
+		pd.m_lstListItems = new List<PersonalDataItem>();
+		Helper.m_tPersonData = new List<PersonData> { pd };
+		return pd;
+	}
+
+	private static void DoubleClick(Form form)
+	{
+		F<ListView>(form, "listViewEx1").Items[0].Selected = true;
+		form.GetType().GetMethod("listViewEx1_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+	}
+
+	[Fact]
+	public void LoginAcceptsASavedUserTrimmedAndRefusesAWrongPassword()
+	{
+		Person("alice", "pw");
+		Helper.SavePersonalData();
+		Helper.LoadPersonalData();
+		using(Login login = new Login())
+		{
+			F<TextBox>(login, "tbName").Text = " alice ";
+			F<TextBox>(login, "tbPWD").Text = "pw ";
+			Assert.True(Helper.Login(login.ZzName, login.ZzPWD));
+			Assert.Equal("alice", Helper.m_tCurPersonData.m_strName);
+			Assert.False(Helper.Login(login.ZzName, "wrong"));
+		}
+	}
+
+	[Fact]
+	public void SavedItemsLoadBackInANewHelper()
+	{
+		PersonData pd = Person("<b>&'\"", "密码|x");
+		pd.m_lstListItems.Add(new PersonalDataItem { m_strTitle = "邮箱 <a href='x'>", m_strName = "a&amp;b", m_strPwd = "\"p\"", m_strPwd2 = "" });
+		Helper.SavePersonalData();
+		PersonalDataHelper helper = Cfg(new PersonalDataHelper());
+		helper.LoadPersonalData();
+		PersonalDataItem item = helper.m_tPersonData[0].m_lstListItems[0];
+		Assert.Equal(new[] { "<b>&'\"", "密码|x" }, new[] { helper.m_tPersonData[0].m_strName, helper.m_tPersonData[0].m_strPWD });
+		Assert.Equal(new[] { "邮箱 <a href='x'>", "a&amp;b", "\"p\"", "" }, new[] { item.m_strTitle, item.m_strName, item.m_strPwd, item.m_strPwd2 });
+	}
+
+	[Fact]
+	public void PersonManagerAddsAUserAndModifiesItsPasswordWithTheOriginal()
+	{
+		Helper.m_tPersonData = new List<PersonData>();
+		using(PersonManager form = new PersonManager())
+		{
+			form.Show();
+			F<TextBox>(form, "tbName").Text = "bob ";
+			F<TextBox>(form, "tbSPWD").Text = "old";
+			F<Button>(form, "btAdd").PerformClick();
+			Assert.Equal("bob", Helper.m_tPersonData[0].m_strName);
+			DoubleClick(form);
+			F<TextBox>(form, "tbNPWD").Text = "new";
+			F<Button>(form, "btModify").PerformClick();
+			Helper.LoadPersonalData();
+			Assert.True(Helper.Login("bob", "new"));
+		}
+	}
+
+	[Fact]
+	public void Form1AddsAndModifiesAnItemOfTheCurrentUser()
+	{
+		Helper.m_tCurPersonData = Person("carol", "pw");
+		using(Form1 form = new Form1())
+		{
+			form.Show();
+			F<Button>(form, "btAdd").PerformClick();
+			Assert.Empty(Helper.m_tCurPersonData.m_lstListItems);
+			F<TextBox>(form, "tbTitle").Text = "银行";
+			F<TextBox>(form, "tbName").Text = "c1";
+			F<Button>(form, "btAdd").PerformClick();
+			DoubleClick(form);
+			F<TextBox>(form, "tbPWD").Text = "p2";
+			F<Button>(form, "btModify").PerformClick();
+			Helper.LoadPersonalData();
+			PersonalDataItem item = Helper.m_tPersonData[0].m_lstListItems[0];
+			Assert.Equal(new[] { "银行", "c1", "p2" }, new[] { item.m_strTitle, item.m_strName, item.m_strPwd });
+			Assert.Equal("c1", F<ListView>(form, "listViewEx1").Items[0].SubItems[1].Text);
+		}
+	}
+
+	[Fact]
+	public void EachAlgorithmDecryptsWhatItEncrypted()
+	{
+		string s = "密码 p@ss&<1>", k = "ENCRYPTION_KEY_PLACEHOLDER";
+		Assert.Equal(s, ZzCryptographyHelper.DESCryptographyDecrypt(ZzCryptographyHelper.DESCryptographyEncrypt(s, k, k), k, k));
+		Assert.Equal(s, ZzCryptographyHelper.RC2CryptographyDecrypt(ZzCryptographyHelper.RC2CryptographyEncrypt(s, k, k), k, k));
+		Assert.Equal(s, ZzCryptographyHelper.TripleDESCryptographyDecrypt(ZzCryptographyHelper.TripleDESCryptographyEncrypt(s, k, k), k, k));
+		Assert.Equal(s, ZzCryptographyHelper.RijndaelCryptographyDecrypt(ZzCryptographyHelper.RijndaelCryptographyEncrypt(s, k, k), k, k));
+	}
+}
