@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using PersonalPasswordManager;
 using Xunit;
 
@@ -13,9 +14,9 @@ public class PasswordManagerTests
 		Cfg(Helper);
 	}
 
-	private static PersonalDataHelper Cfg(PersonalDataHelper helper)
+	private static PersonalDataHelper Cfg(PersonalDataHelper helper, string file = "PasswordManagerTests.xml")
 	{
-		typeof(PersonalDataHelper).GetField("m_strCfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, Path.Combine(Path.GetTempPath(), "PasswordManagerTests.xml"));
+		typeof(PersonalDataHelper).GetField("m_strCfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, Path.Combine(Path.GetTempPath(), file));
 		return helper;
 	}
 
@@ -37,6 +38,20 @@ public class PasswordManagerTests
 		pd.m_lstListItems = new List<PersonalDataItem>();
 		Helper.m_tPersonData = new List<PersonData> { pd };
 		return pd;
+	}
+
+	// Closes the modal dialog that the action opens, if any, and tells whether one opened.
+	private static bool Dialog(System.Action action)
+	{
+		bool shown = false;
+		using(Timer timer = new Timer())
+		{
+			timer.Interval = 200;
+			timer.Tick += delegate { foreach(Form f in Application.OpenForms) if(f.Modal) { shown = true; f.Close(); break; } };
+			timer.Start();
+			action();
+		}
+		return shown;
 	}
 
 	private static void DoubleClick(Form form)
@@ -72,6 +87,22 @@ public class PasswordManagerTests
 		PersonalDataItem item = helper.m_tPersonData[0].m_lstListItems[0];
 		Assert.Equal(new[] { "<b>&'\"", "密码|x" }, new[] { helper.m_tPersonData[0].m_strName, helper.m_tPersonData[0].m_strPWD });
 		Assert.Equal(new[] { "邮箱 <a href='x'>", "a&amp;b", "\"p\"", "" }, new[] { item.m_strTitle, item.m_strName, item.m_strPwd, item.m_strPwd2 });
+		Assert.True(Dialog(() => Cfg(new PersonalDataHelper(), "").SavePersonalData()));
+	}
+
+	[Fact]
+	public void LoadLeavesACorruptFileAloneAndSkipsAPersonItCannotRead()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "PasswordManagerTests.xml");
+		File.WriteAllText(file, "<Personal><Person Property='");
+		Assert.Throws<XmlException>(() => Helper.LoadPersonalData());
+		Person("dave", "pw");
+		Helper.SavePersonalData();
+		File.WriteAllText(file, File.ReadAllText(file).Replace("<Personal>", "<Personal><Person Property='bm90'/>"));
+		Helper.LoadPersonalData();
+		Helper.SavePersonalData();
+		Helper.LoadPersonalData();
+		Assert.True(Helper.Login("dave", "pw"));
 	}
 
 	[Fact]
@@ -85,6 +116,10 @@ public class PasswordManagerTests
 			F<TextBox>(form, "tbSPWD").Text = "old";
 			F<Button>(form, "btAdd").PerformClick();
 			Assert.Equal("bob", Helper.m_tPersonData[0].m_strName);
+			F<ListView>(form, "listViewEx1").Items[0].Selected = true;
+			F<TextBox>(form, "tbSPWD").Text = "";
+			Assert.False(Dialog(() => form.GetType().GetMethod("listViewEx1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new KeyEventArgs(Keys.F12 | Keys.Control | Keys.Alt | Keys.Shift) })));
+			F<TextBox>(form, "tbSPWD").Text = "old";
 			DoubleClick(form);
 			F<TextBox>(form, "tbNPWD").Text = "new";
 			F<Button>(form, "btModify").PerformClick();
@@ -118,7 +153,7 @@ public class PasswordManagerTests
 	[Fact]
 	public void EachAlgorithmDecryptsWhatItEncrypted()
 	{
-		string s = "密码 p@ss&<1>", k = "ENCRYPTION_KEY_PLACEHOLDER";
+		string s = "密码 p@ss&<1>\r\n第二行", k = "ENCRYPTION_KEY_PLACEHOLDER";
 		Assert.Equal(s, ZzCryptographyHelper.DESCryptographyDecrypt(ZzCryptographyHelper.DESCryptographyEncrypt(s, k, k), k, k));
 		Assert.Equal(s, ZzCryptographyHelper.RC2CryptographyDecrypt(ZzCryptographyHelper.RC2CryptographyEncrypt(s, k, k), k, k));
 		Assert.Equal(s, ZzCryptographyHelper.TripleDESCryptographyDecrypt(ZzCryptographyHelper.TripleDESCryptographyEncrypt(s, k, k), k, k));

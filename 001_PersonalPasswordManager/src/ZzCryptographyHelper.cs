@@ -341,7 +341,7 @@ public  static class ZzCryptographyHelper
             CryptoStream cCryptoStream = new CryptoStream(cMemoryStream, cCryptoTransformm, CryptoStreamMode.Read);
 
             StreamReader cStreamReader = new StreamReader(cCryptoStream);
-            String strDestination = cStreamReader.ReadLine();
+            String strDestination = cStreamReader.ReadToEnd();
 
 
             cStreamReader.Close();

@@ -97,8 +97,15 @@ namespace PersonalPasswordManager
 					btDelete.Enabled = true;
 					return;
 				}
+				if(this.tbNPWD.Text.Trim() == "")
+				{
+					return;
+				}
 				pd.m_strPWD = this.tbNPWD.Text.Trim();
 				PersonalDataHelper.ZzPersonalDataHelper.SavePersonalData();
+				this.btModify.Enabled = false;
+				btAdd.Enabled = true;
+				btDelete.Enabled = true;
 
 			}
 			catch(Exception)
@@ -133,7 +140,8 @@ namespace PersonalPasswordManager
 				{
 					ListViewItem liItem = listViewEx1.SelectedItems[0];
 					PersonData pd = liItem.Tag as PersonData;
-					MessageBox.Show(string.Format("Name:{0}\r\nPWD:{1}",pd.m_strName,pd.m_strPWD));
+					if(pd.m_strPWD == tbSPWD.Text.Trim())
+						MessageBox.Show(string.Format("Name:{0}\r\nPWD:{1}",pd.m_strName,pd.m_strPWD));
 				}
 				
 			}

@@ -103,14 +103,13 @@ namespace PersonalPasswordManager
                                     catch{}
                                 }
                             }
+                            m_tPersonData.Add(aData);
                         }
                         catch{}
-
-                        m_tPersonData.Add(aData);
                     }
                 }
             }
-            catch { }
+            catch (FileNotFoundException) { }
         }
 
         public void SavePersonalData()
@@ -145,7 +144,10 @@ namespace PersonalPasswordManager
                     writer.Write(strXml);
                 }
             }
-            catch { } 
+            catch (Exception ex)
+            {
+                MessageBox.Show("保存数据失败！\r\n" + ex.Message);
+            }
         }
     }
 

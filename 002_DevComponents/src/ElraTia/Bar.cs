@@ -536,7 +536,7 @@ namespace ElraTia
 				if(m_SystemButtons.MouseDownCustomize)
 				{
 					if(pa.Colors.ItemPressedBackground2.IsEmpty)
-						g.FillRectangle(new SolidBrush(pa.Colors.ItemPressedBackground),m_SystemButtons.CustomizeButtonRect);
+						DisplayHelp.FillRectangle(g,m_SystemButtons.CustomizeButtonRect,pa.Colors.ItemPressedBackground);
 					else
 					{
 						LinearGradientBrush br=BarFunctions.CreateLinearGradientBrush(m_SystemButtons.CustomizeButtonRect,pa.Colors.ItemPressedBackground,pa.Colors.ItemPressedBackground2,pa.Colors.ItemPressedBackgroundGradientAngle);
@@ -564,7 +564,7 @@ namespace ElraTia
 						br.Dispose();
 					}
 					else
-						g.FillRectangle(new SolidBrush(pa.Colors.ItemHotBackground),m_SystemButtons.CustomizeButtonRect);
+						DisplayHelp.FillRectangle(g,m_SystemButtons.CustomizeButtonRect,pa.Colors.ItemHotBackground);
 					Pen pen = new Pen(pa.Colors.ItemHotBorder);
 					try
 					{
