@@ -93,7 +93,7 @@ public class PasswordManagerTests
 	[Fact]
 	public void LoadLeavesACorruptFileAloneAndSkipsAPersonItCannotRead()
 	{
-		string file = Path.Combine(Path.GetTempPath(), "PasswordManagerTests.xml");
+		string file = F<string>(Helper, "m_strCfg");
 		File.WriteAllText(file, "<Personal><Person Property='");
 		Assert.Throws<XmlException>(() => Helper.LoadPersonalData());
 		Person("dave", "pw");
