@@ -330,7 +330,7 @@ public  static class ZzCryptographyHelper
     #endregion
 
     #region 解密
-    public static string Decrypt(string strSource, ICryptoTransform cCryptoTransformm)
+    public static string Decrypt(string strSource, ICryptoTransform cCryptoTransform)
     {
         try
         {
@@ -338,7 +338,7 @@ public  static class ZzCryptographyHelper
 
 
             MemoryStream cMemoryStream = new MemoryStream(bSource, 0, bSource.Length);
-            CryptoStream cCryptoStream = new CryptoStream(cMemoryStream, cCryptoTransformm, CryptoStreamMode.Read);
+            CryptoStream cCryptoStream = new CryptoStream(cMemoryStream, cCryptoTransform, CryptoStreamMode.Read);
 
             StreamReader cStreamReader = new StreamReader(cCryptoStream);
             String strDestination = cStreamReader.ReadToEnd();
