@@ -69,11 +69,9 @@ namespace PersonalPasswordManager
                         try
                         {
                             aData = new PersonData();
-                            strDecrypt = string.Empty;
                             strDecrypt = xmlNode1.Attributes["Property"].Value;
                             strDecrypt = PersonalPasswordSecurityHelper.Decrypt(strDecrypt);
 
-                            strPackage = null;
                             strPackage = strDecrypt.Split(new string[]{"|*|*|"}, StringSplitOptions.None);
                             aData.m_strName = strPackage[0];
                             aData.m_strPWD = strPackage[1];
@@ -87,11 +85,9 @@ namespace PersonalPasswordManager
                                     try
                                     {
                                         aDataItem = new PersonalDataItem();
-                                        strDecrypt = string.Empty;
                                         strDecrypt = xmlNode2.Attributes["Property"].Value;
                                         strDecrypt = PersonalPasswordSecurityHelper.Decrypt(strDecrypt);
 
-                                        strPackage = null;
                                         strPackage = strDecrypt.Split(new string[] { "|*|*|" }, StringSplitOptions.None);
                                         aDataItem.m_strTitle = strPackage[0];
                                         aDataItem.m_strName = strPackage[1];
