@@ -149,7 +149,6 @@ namespace ElraTia
 				}
 			}
 			
-			ColorScheme cs=GetColorScheme();
 			PaintSideBar(g);
 			ItemPaintArgs pa=GetItemPaintArgs(g);
 			
@@ -318,7 +317,7 @@ namespace ElraTia
 					}
 				}
 
-				// The pen is chosen in priority order: pressed, then hover, then explicit caption
+				// The pen is chosen in priority order: hover, then pressed, then explicit caption
 				// color, then inactive text. Later assignments override the defaults set above.
 				if(m_GrabHandleStyle==eGrabHandleStyle.CaptionTaskPane || m_GrabHandleStyle==eGrabHandleStyle.CaptionDotted)
 					p = new Pen(pa.Colors.ItemText);
@@ -432,7 +431,6 @@ namespace ElraTia
 				}
 				else if(m_SystemButtons.MouseOverCaption)
 				{
-					Pen hotPen = new Pen(pa.Colors.ItemHotText);
 					if(!pa.Colors.ItemHotBackground2.IsEmpty)
 					{
 						LinearGradientBrush br=BarFunctions.CreateLinearGradientBrush(r,pa.Colors.ItemHotBackground,pa.Colors.ItemHotBackground2,pa.Colors.ItemHotBackgroundGradientAngle);
